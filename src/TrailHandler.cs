@@ -33,5 +33,11 @@ public class TrailHandler : MonoBehaviour
 
     private void MouseHandle()
     {
+        // The trail follows the pointer while its button is held.
+        if (Input.GetMouseButton(0))
+        {
+            Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            _trailRenderer.transform.position = new Vector3(pos.x, pos.y, _trailRenderer.transform.position.z);
+        }
     }
 }

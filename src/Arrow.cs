@@ -1,0 +1,7 @@
+public enum Arrow
+{
+    Left,
+    Right,
+    Up,
+    Down
+}
