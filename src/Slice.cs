@@ -42,7 +42,7 @@ public class Slice : MonoBehaviour
             for (int i = 0; i < startPos.Length; i++)
             {
                 if (parts[i] == null) continue;
-                parts[i].transform.eulerAngles = Vector2.Lerp((Vector2)parts[i].transform.localPosition, startPos[i], Time.deltaTime * 5);
+                parts[i].transform.eulerAngles = Vector3.Lerp(parts[i].transform.eulerAngles, startRot[i], Time.deltaTime * 5);
             }
         }
     }
