@@ -21,7 +21,7 @@ public static class Program
         { "left", new Vector2(-400, 0) }, { "right", new Vector2(400, 0) }, { "up", new Vector2(0, 400) }, { "down", new Vector2(0, -400) }
     };
     private static readonly Queue<Action> Pending = new Queue<Action>();
-    private static string _buttonsShown;
+    private static string _screenShown;
 
     public static void Main()
     {
@@ -73,15 +73,15 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs one frame with the next pending input, then prints the buttons that can be clicked when
-    /// they change.
+    /// Runs one frame with the next pending input, then prints the level on stage and the buttons
+    /// that can be clicked when they change.
     /// </summary>
     public static void Frame(float deltaTime)
     {
         if (Pending.Count > 0) Pending.Dequeue()();
         EngineStandIn.Step(deltaTime);
-        string buttons = "buttons: " + string.Join(" ", ActiveButtons().Select(b => b.gameObject.name));
-        if (buttons != _buttonsShown) Console.WriteLine(_buttonsShown = buttons);
+        string screen = "level: " + GameObject.FindGameObjectWithTag("levelBehaviour").name + ", buttons: " + string.Join(" ", ActiveButtons().Select(b => b.gameObject.name));
+        if (screen != _screenShown) Console.WriteLine(_screenShown = screen);
     }
 
     private static IEnumerable<Button> ActiveButtons()
