@@ -39,9 +39,7 @@ public class JobTests : Play
     {
         Enter("click Play");
         Run(7);
-        Enter(Shown()[0]);
-        Run(0.1f);
-        Enter(WrongMove(1));
+        Enter(Shown()[0], WrongMove(1));
 
         Assert.Equal(1, PlayerPrefs.GetInt("score"));
         Assert.Equal(1, PlayerPrefs.GetInt("best_score_Construction"));
@@ -125,10 +123,8 @@ public class JobTests : Play
     [Fact]
     public void TextsAreInTheDevicesLanguage()
     {
-        var culture = System.Globalization.CultureInfo.CurrentUICulture;
         System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("ru-RU");
         NewScene();
-        System.Globalization.CultureInfo.CurrentUICulture = culture;
 
         Enter("click Locations");
         Assert.True(Shows("Sawmill: 20 очков, чтобы открыть"));

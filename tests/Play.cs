@@ -21,6 +21,7 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Directory.CreateDirectory(Path.GetDirectoryName(Prefs));
+        System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
         Console.SetOut(Output);
         NewScene();
     }
