@@ -126,27 +126,23 @@ public class GameController : MonoBehaviour
             return;
         }
 
-        // Each pressed key runs its own check, so two arrow keys pressed in one frame count as two
-        // moves.
+        // Only one arrow key counts in a frame, as ExecuteCommand locks input at once.
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             AddCommand(_leftCommand);
             ExecuteCommand();
         }
-
-        if (Input.GetKeyDown(KeyCode.RightArrow))
+        else if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             AddCommand(_rightCommand);
             ExecuteCommand();
         }
-
-        if (Input.GetKeyDown(KeyCode.UpArrow))
+        else if (Input.GetKeyDown(KeyCode.UpArrow))
         {
             AddCommand(_upCommand);
             ExecuteCommand();
         }
-
-        if (Input.GetKeyDown(KeyCode.DownArrow))
+        else if (Input.GetKeyDown(KeyCode.DownArrow))
         {
             AddCommand(_downCommand);
             ExecuteCommand();

@@ -33,7 +33,7 @@ public class Slice : MonoBehaviour
         {
             if (parts[i] == null) continue;
             // The step is Time.deltaTime * 5, so the parts approach their start but never land on
-            // it exactly. isRebuild is never cleared here.
+            // it exactly. isRebuild is cleared when WakeUP or AddForce hands the parts to physics.
             parts[i].transform.localPosition = Vector2.Lerp((Vector2)parts[i].transform.localPosition, startPos[i], Time.deltaTime * 5);
         }
 
@@ -68,6 +68,8 @@ public class Slice : MonoBehaviour
     /// </summary>
     public void WakeUP(Vector2 xForceRange, Vector2 yForceRange, bool withForce)
     {
+        isRebuild = false;
+
         for (int i = 0; i < rigidParts.Count; i++)
         {
             rigidParts[i].isKinematic = false;
@@ -99,6 +101,8 @@ public class Slice : MonoBehaviour
 
     public void AddForce(Vector2 xForceRange, Vector2 yForceRange)
     {
+        isRebuild = false;
+
         for (int i = 0; i < rigidParts.Count; i++)
         {
             rigidParts[i].AddForce(new Vector2(Random.Range(xForceRange.x, xForceRange.y), Random.Range(yForceRange.x, yForceRange.y)));
@@ -162,6 +166,11 @@ public class Slice : MonoBehaviour
             for (int j = 0; j < pixels.Length; j++)
             {
                 textureColor += pixels[j];
+            }
+
+            if (texture != tex)
+            {
+                Destroy(texture);
             }
 
             // A cell whose alpha sums to zero is skipped, which leaves parts[i] null and adds no

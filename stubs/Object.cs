@@ -69,8 +69,13 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(GameObject gameObject)
+        /// <summary>
+        /// A texture or sprite holds no memory here beyond what the garbage collector frees.
+        /// </summary>
+        public static void Destroy(Object target)
         {
+            GameObject gameObject = target as GameObject;
+            if (gameObject == null) return;
             gameObject.transform.parent = null;
             gameObject.Remove();
         }

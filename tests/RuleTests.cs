@@ -106,6 +106,11 @@ public class RuleTests : Play
         EngineStandIn.Step(0.1f);
         slice.Rebuild(true);
         Assert.Equal(45, parts[0].eulerAngles.z, 3);
+
+        slice.WakeUP(Vector2.zero, Vector2.zero, false);
+        parts[0].localPosition = new Vector3(0, -5, 0);
+        EngineStandIn.Step(0.1f);
+        Assert.Equal(-5, parts[0].localPosition.y, 3);
     }
 
     [Fact]
