@@ -68,9 +68,6 @@ public static class GoogleConst
         /// </summary>
         public const float Lucky = 0.75f;
         public const int Wunderkind = 50;
-        /// <summary>
-        /// LevelLoader compares its unlock counter with the literal 5, not with this constant.
-        /// </summary>
         public const int Researcher = 5;
         public const int Deathstreak = 100;
         public const int Tireless = 150;

@@ -116,9 +116,9 @@ public class LevelLoader : MonoBehaviour
         unlockText.text = Main.Instance.googleSheetController.SheetData.GetLocValue("location_best_score") + " " + PlayerPrefs.GetInt("best_score_" + level.ToString());
         GameController.Instance.gameUI.mainBtnConroller.OnLocationBack();
 
-        // Researcher is granted only when the counter hits exactly 5. Construction is never
-        // counted here.
-        if (locationToUnlock == 5)
+        // Researcher is granted only when the counter hits exactly its target. Construction is
+        // never counted here.
+        if (locationToUnlock == GoogleConst.AchievementTarget.Researcher)
         {
             Main.Instance.googlePlayController.ReportAchievementProgress(GoogleConst.Achievement.Researcher, 100.0f);
         }
