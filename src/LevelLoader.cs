@@ -42,9 +42,6 @@ public class LevelLoader : MonoBehaviour
             {
                 var confirmView = ViewDelegate.Instance.GetWindow(View.Window.Confirm);
 
-                var action = new System.Action(OnCancelClick);
-                var action2 = new System.Action(OnConfirmClick);
-
                 // The object's name is put into the localized text in place of the hashtag marker.
                 string description = Main.Instance.googleSheetController.SheetData.GetLocValue("buy_window_description").ReplaceHashtag(gameObject.name);
 
@@ -53,8 +50,8 @@ public class LevelLoader : MonoBehaviour
                     description,
                     Main.Instance.googleSheetController.SheetData.GetLocValue("buy_window_cancel_btn"),
                     Main.Instance.googleSheetController.SheetData.GetLocValue("buy_window_confirm_btn"),
-                    action,
-                    action2);
+                    new System.Action(OnCancelClick),
+                    new System.Action(OnConfirmClick));
                 ViewDelegate.Instance.AddSubview(confirmView);
             }
         }
