@@ -39,8 +39,6 @@ public class GameController : MonoBehaviour
     private System.Action _restartAction;
     private int _deathCount;
 
-    private static Dictionary<string, int> kv;
-
     private GameController() { }
 
     public static GameController Instance { get { return _instance; } }
@@ -199,7 +197,7 @@ public class GameController : MonoBehaviour
             // shown.
             int random = UnityEngine.Random.Range(0, _conditionCommands.Count);
 
-            switch ((_conditionCommands[random]).ToString())
+            switch (_conditionCommands[random].ToString())
             {
                 case "LeftCommand":
                     gameUI.ShowArrow(Arrow.Left);
@@ -248,7 +246,7 @@ public class GameController : MonoBehaviour
         _commands[idx].Execute();
 
         // Compared by reference with the shared command instances created in Start.
-        if ((_commands[idx]) == _targetCommand[0])
+        if (_commands[idx] == _targetCommand[0])
         {
             _score++;
             gameUI.scoreUpSound.Play();
@@ -301,7 +299,7 @@ public class GameController : MonoBehaviour
             {
                 Main.Instance.googlePlayController.ReportAchievementProgress(GoogleConst.Achievement.Deathstreak, 100.0f);
 
-                float ratio = (float)_deathCount / (float)PlayerPrefs.GetInt("max_passed_combo");
+                float ratio = (float)_deathCount / PlayerPrefs.GetInt("max_passed_combo");
                 if (ratio > GoogleConst.AchievementTarget.Lucky)
                 {
                     Main.Instance.googlePlayController.ReportAchievementProgress(GoogleConst.Achievement.Lucky, 100.0f);
