@@ -34,7 +34,7 @@ public class Slice : MonoBehaviour
             if (parts[i] == null) continue;
             // The step is Time.deltaTime * 5, so the parts approach their start but never land on
             // it exactly. isRebuild is cleared when WakeUP or AddForce hands the parts to physics.
-            parts[i].transform.localPosition = Vector2.Lerp((Vector2)parts[i].transform.localPosition, startPos[i], Time.deltaTime * 5);
+            parts[i].transform.localPosition = Vector2.Lerp(parts[i].transform.localPosition, startPos[i], Time.deltaTime * 5);
         }
 
         if (rotation)
@@ -137,7 +137,6 @@ public class Slice : MonoBehaviour
             float width = spriteParts[i].bounds.size.x * Slice.pixelPerUnit;
             float height = spriteParts[i].bounds.size.y * Slice.pixelPerUnit;
             Texture2D tex = spriteParts[i].texture;
-            Rect rect = new Rect();
 
             // Moves to the next row after every `level` cells, filling the grid row by row from
             // the bottom left.
@@ -150,7 +149,7 @@ public class Slice : MonoBehaviour
             // Calculate rectangle bounds for cutting original image
             float x = 0 + width / level * posX;
             float y = 0 + height / level * posY;
-            rect = new Rect(x, y, width / level, height / level);
+            Rect rect = new Rect(x, y, width / level, height / level);
             // posX has already moved on here, so the position set below uses the next column
             // index.
             posX++;
@@ -186,16 +185,16 @@ public class Slice : MonoBehaviour
             parts[i].sprite = generatedSprite;
             parts[i].sortingOrder = renderOrder;
 
-            Rigidbody2D collider = go.AddComponent<Rigidbody2D>();
+            Rigidbody2D rigidPart = go.AddComponent<Rigidbody2D>();
             // Parts stay kinematic until WakeUP is called.
-            collider.isKinematic = true;
-            rigidParts.Add(collider);
+            rigidPart.isKinematic = true;
+            rigidParts.Add(rigidPart);
 
-            CircleCollider2D circeCollider = go.AddComponent<CircleCollider2D>();
+            CircleCollider2D circleCollider = go.AddComponent<CircleCollider2D>();
 
-            float radius = (spriteParts[i].bounds.size.x / 4);
+            float radius = spriteParts[i].bounds.size.x / 4;
             // The radius is a quarter of the sprite width, divided by the grid size.
-            circeCollider.radius = radius / level;
+            circleCollider.radius = radius / level;
             
             go.transform.parent = rootParts;
             go.transform.localPosition = new Vector3(spriteParts[i].bounds.size.x / level * posX, spriteParts[i].bounds.size.y / level * posY, go.transform.position.z);
