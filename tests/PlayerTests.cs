@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Play
+public class PlayerTests : Play
 {
     [Fact]
     public void RepeatingAWaveWithTheArrowKeysScoresEachMoveAndStartsTheNext()
